@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using XmlUtilities;
+using GameEntitySystem;
+using Game;
+using System.Reflection;
+using TemplatesDatabase;
+namespace EconomyAPI
+{
+    public class API
+    {
+        public static void t1()
+        {
+
+        }
+        public static IEnumerable<TypeInfo> getMyEnumerable()
+        {
+            List<TypeInfo> myTypes = new List<TypeInfo>(typeof(Game.BlocksManager).Assembly.DefinedTypes);
+            myTypes.AddRange(typeof(API).Assembly.DefinedTypes);
+            return myTypes;
+        }
+        public static IEnumerable<ValuesDictionary> addMySubsystem(IEnumerable<ValuesDictionary> d)
+        {
+            List<ValuesDictionary> myd = new List<ValuesDictionary>(d);
+            return myd;
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Runtime.CompilerServices;
+using Engine;
+using Engine.Graphics;
+using Game;
+using TemplatesDatabase;
+
+namespace EconomyAPI
+{
+	public class CyanCrystalAxe : AxeBlock
+	{
+		/// <summary>
+		/// Block index for this tool; it must stay unique among all block indices.
+		/// </summary>
+		public const int Index = 982;
+
+		public CyanCrystalAxe() : base(63, 220)
+		{
+			;
+		}
+	}
+}

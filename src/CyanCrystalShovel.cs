@@ -1,0 +1,22 @@
+using System;
+using System.Runtime.CompilerServices;
+using Engine;
+using Engine.Graphics;
+using Game;
+using TemplatesDatabase;
+
+namespace EconomyAPI
+{
+	public class CyanCrystalShovel : ShovelBlock
+	{
+		/// <summary>
+		/// Block index for this tool; it must stay unique among all block indices.
+		/// </summary>
+		public const int Index = 986;
+
+		public CyanCrystalShovel() : base(63, 220)
+		{
+			;
+		}
+	}
+}

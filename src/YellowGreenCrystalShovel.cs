@@ -1,0 +1,22 @@
+using System;
+using System.Runtime.CompilerServices;
+using Engine;
+using Engine.Graphics;
+using Game;
+using TemplatesDatabase;
+
+namespace EconomyAPI
+{
+	public class YellowGreenCrystalShovel : ShovelBlock
+	{
+		/// <summary>
+		/// Block index used to register this tool; it must not clash with any other block index.
+		/// </summary>
+		public const int Index = 985;
+
+		public YellowGreenCrystalShovel() : base(63, 221)
+		{
+			;
+		}
+	}
+}
