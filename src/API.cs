@@ -21,6 +21,8 @@ namespace EconomyAPI
         public static IEnumerable<ValuesDictionary> addMySubsystem(IEnumerable<ValuesDictionary> d)
         {
             List<ValuesDictionary> myd = new List<ValuesDictionary>(d);
+            myd.Add(new ValuesDictionary { { "Class", typeof(HouseBlockBehavior).FullName } });
+            myd.Add(new ValuesDictionary { { "Class", typeof(SubsystemLightningBlockBehavior).FullName } });
             return myd;
         }
     }

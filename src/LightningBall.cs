@@ -12,5 +12,7 @@ namespace EconomyAPI
         public new const int Index = 975;
 
         public LightningBall() : base(139) { }
+
+        public override string Behaviors { get { return "SubsystemLightningBlockBehavior"; } }
     }
 }
