@@ -22,13 +22,14 @@ public static class World
 		Type[] host = { typeof(SubsystemTerrain), typeof(SubsystemGameInfo), typeof(SubsystemPlayer), typeof(SubsystemEntityFactory), typeof(SubsystemSky), typeof(SubsystemGui), typeof(SubsystemAudio), typeof(SubsystemBodies), typeof(SubsystemPickables), typeof(SubsystemProjectiles) };
 		Project project = GameManager.LoadProject(API.addMySubsystem(Templates(host)));
 		// Three layers of dirt (contents 2) from y 0 to 2; the ground's top is at y 3.
+		TerrainData terrain = project.FindSubsystem<SubsystemTerrain>(true).TerrainData;
 		for (int x = -8; x < 8; x++)
 		{
 			for (int z = -8; z < 8; z++)
 			{
 				for (int y = 0; y < 3; y++)
 				{
-					project.FindSubsystem<SubsystemTerrain>(true).TerrainData.SetCellValue(x, y, z, 2);
+					terrain.SetCellValue(x, y, z, 2);
 				}
 			}
 		}
