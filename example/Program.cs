@@ -128,6 +128,7 @@ public static class Program
 		worldInfo.Attribute = 2;
 		LevelWidget panel = new LevelWidget(player);
 		Touch.Pressed = panel.Children.Find<ButtonWidget>("SpeedLevel", true);
+		// The panel writes its label before it reads the click, so the second frame shows the point spent.
 		WidgetsManager.Update(panel);
 		WidgetsManager.Update(panel);
 		Console.WriteLine("   {0}", panel.Children.Find<LabelWidget>("Level", true).Text);
