@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using EconomyAPI;
 using Engine;
@@ -82,9 +83,10 @@ public static class Program
 			{
 				for (int z = 4; z < 7; z++)
 				{
-					if (terrain.GetCellContents(x, y, z) != 0 && terrain.GetCellContents(x, y, z) != 2)
+					int contents = terrain.GetCellContents(x, y, z);
+					if (contents != 0 && contents != 2)
 					{
-						Console.WriteLine("   cell ({0}, {1}, {2}) set to contents {3}", x, y, z, terrain.GetCellContents(x, y, z));
+						Console.WriteLine("   cell ({0}, {1}, {2}) set to contents {3}", x, y, z, contents);
 					}
 				}
 			}
@@ -97,10 +99,11 @@ public static class Program
 		Console.WriteLine("   aimed up at the sky: {0}, Home items left {1}", placed, miner.ActiveBlockCount);
 
 		Console.WriteLine("4. Balls thrown down from (3.5, 7.5, 3.5):");
+		List<Vector3> strikes = project.FindSubsystem<SubsystemSky>(true).LightningStrikes;
 		foreach (int index in new[] { TransferBall.Index, LightningBall.Index })
 		{
 			project.FindSubsystem<SubsystemProjectiles>(true).FireProjectile(index, new Vector3(3.5f, 7.5f, 3.5f), new Vector3(0f, -8f, 0f));
-			Console.WriteLine("   {0}: lightning strikes: {1}", BlocksManager.Blocks[index].GetType().Name, project.FindSubsystem<SubsystemSky>(true).LightningStrikes.Count == 0 ? "none" : string.Join(" ", project.FindSubsystem<SubsystemSky>(true).LightningStrikes));
+			Console.WriteLine("   {0}: lightning strikes: {1}", BlocksManager.Blocks[index].GetType().Name, strikes.Count == 0 ? "none" : string.Join(" ", strikes));
 		}
 
 		Console.WriteLine("5. A creature at (0.5, 3, 0.5) beside the player at (1.5, 3, 0.5), after 300 frames:");
