@@ -1,3 +1,4 @@
+using System;
 using Game;
 using GameEntitySystem;
 using TemplatesDatabase;
@@ -95,7 +96,7 @@ namespace EconomyAPI
 						{
 							for (sbyte dz = -1; dz <= 1; dz += 1)
 							{
-								int cell_value = this.subsystemTerrain.TerrainData.GetCellContents((int)creaturePosition.X + dx, (int)creaturePosition.Y + (int)i, (int)creaturePosition.Z + (int)dz);
+								int cell_value = this.subsystemTerrain.TerrainData.GetCellContents((int)MathF.Floor(creaturePosition.X) + dx, (int)creaturePosition.Y + (int)i, (int)MathF.Floor(creaturePosition.Z) + (int)dz);
 								// Only the listed block contents can be dug; any other cell is
 								// skipped.
 								switch (cell_value)
@@ -150,7 +151,7 @@ namespace EconomyAPI
 								if (resilience <= this.numbers)
 								{
 									this.numbers -= resilience;
-									this.subsystemTerrain.DestroyCell(1, (int)creaturePosition.X + (int)dx, (int)creaturePosition.Y + (int)i, (int)creaturePosition.Z + (int)dz, 0, true, false);
+									this.subsystemTerrain.DestroyCell(1, (int)MathF.Floor(creaturePosition.X) + (int)dx, (int)creaturePosition.Y + (int)i, (int)MathF.Floor(creaturePosition.Z) + (int)dz, 0, true, false);
 								}
 								// The pass ends at the first diggable cell, even if it was too
 								// tough to break, so at most one block goes per pass.

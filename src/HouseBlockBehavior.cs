@@ -48,12 +48,12 @@ namespace EconomyAPI
 							{
 								// Blocks are placed one layer lower than their Y offset so the
 								// house sits on the aimed surface.
-								this.SubsystemTerrain.ChangeCell((int)target.X + int.Parse(block_msg[0]), (int)target.Y + int.Parse(block_msg[1])-1, (int)target.Z + int.Parse(block_msg[2]), TerrainData.MakeBlockValue(int.Parse(block_msg[3]), int.Parse(block_msg[4]), int.Parse(block_msg[5])), true);
+								this.SubsystemTerrain.ChangeCell((int)MathF.Floor(target.X) + int.Parse(block_msg[0]), (int)target.Y + int.Parse(block_msg[1])-1, (int)MathF.Floor(target.Z) + int.Parse(block_msg[2]), TerrainData.MakeBlockValue(int.Parse(block_msg[3]), int.Parse(block_msg[4]), int.Parse(block_msg[5])), true);
 							}
 							else
 							{
 								SubsystemPickables subsystemPickables = GameManager.Project.FindSubsystem<SubsystemPickables>(true);
-								Vector3 position = new Vector3((int)target.X + int.Parse(block_msg[0]), (int)target.Y + int.Parse(block_msg[1]), (int)target.Z + int.Parse(block_msg[2]));
+								Vector3 position = new Vector3((int)MathF.Floor(target.X) + int.Parse(block_msg[0]), (int)target.Y + int.Parse(block_msg[1]), (int)MathF.Floor(target.Z) + int.Parse(block_msg[2]));
 								Vector3? velocity = new Vector3?(Vector3.Zero);
 								// Entries other than "block" become pickables with no velocity,
 								// and their count is read from field 6.
@@ -69,12 +69,12 @@ namespace EconomyAPI
 							string[] block_msg = line.Split(new char[]{';'}, StringSplitOptions.RemoveEmptyEntries);
 							if (block_msg[6]=="block")
 							{
-								this.SubsystemTerrain.ChangeCell((int)target.X + int.Parse(block_msg[0]), (int)target.Y + int.Parse(block_msg[1])-1, (int)target.Z + int.Parse(block_msg[2]), TerrainData.MakeBlockValue(int.Parse(block_msg[3]), int.Parse(block_msg[4]), int.Parse(block_msg[5])), true);
+								this.SubsystemTerrain.ChangeCell((int)MathF.Floor(target.X) + int.Parse(block_msg[0]), (int)target.Y + int.Parse(block_msg[1])-1, (int)MathF.Floor(target.Z) + int.Parse(block_msg[2]), TerrainData.MakeBlockValue(int.Parse(block_msg[3]), int.Parse(block_msg[4]), int.Parse(block_msg[5])), true);
 							}
 							else
 							{
 								SubsystemPickables subsystemPickables = GameManager.Project.FindSubsystem<SubsystemPickables>(true);
-								Vector3 position = new Vector3((int)target.X + int.Parse(block_msg[0]), (int)target.Y + int.Parse(block_msg[1]), (int)target.Z + int.Parse(block_msg[2]));
+								Vector3 position = new Vector3((int)MathF.Floor(target.X) + int.Parse(block_msg[0]), (int)target.Y + int.Parse(block_msg[1]), (int)MathF.Floor(target.Z) + int.Parse(block_msg[2]));
 								Vector3? velocity = new Vector3?(Vector3.Zero);
 								subsystemPickables.AddPickable(TerrainData.MakeBlockValue(int.Parse(block_msg[3]), int.Parse(block_msg[4]), int.Parse(block_msg[5])), int.Parse(block_msg[6]), position, velocity, null);
 							}

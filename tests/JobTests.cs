@@ -46,8 +46,10 @@ public class JobTests
 		Assert.All(renderer.Vertices, vertex => Assert.Equal(new Vector3(slot % 16 / 16f, slot / 16 / 16f, 0f), vertex.TextureCoordinates));
 	}
 
-	[Fact]
-	public void HomePlacesAHouseAtTheAimedSpotAndIsUsedUpOnlyOnAHit()
+	[Theory]
+	[InlineData(5.5f, 5)]
+	[InlineData(-2.5f, -3)]
+	public void HomePlacesAHouseAtTheAimedSpotAndIsUsedUpOnlyOnAHit(float aimXZ, int cellXZ)
 	{
 		Project project = World.Create();
 		TerrainData terrain = project.FindSubsystem<SubsystemTerrain>(true).TerrainData;
@@ -58,12 +60,12 @@ public class JobTests
 		Assert.False(miner.Use(new Vector3(5.5f, 7.5f, 5.5f), new Vector3(0f, 1f, 0f)));
 		Assert.Equal(2, miner.ActiveBlockCount);
 		Assert.Empty(pickables);
-		Assert.True(miner.Use(new Vector3(5.5f, 7.5f, 5.5f), new Vector3(0f, -1f, 0f)));
+		Assert.True(miner.Use(new Vector3(aimXZ, 7.5f, aimXZ), new Vector3(0f, -1f, 0f)));
 		Assert.Equal(1, miner.ActiveBlockCount);
-		// The ray enters the ground's top at (5.5, 3, 5.5); blocks go one layer lower, pickables not.
+		// The ray enters the ground's top in the cell below the aim; blocks go one layer lower, pickables not.
 		Func<string, bool> placed = house => ContentManager.Get<string>(house).Split('\r').Select(line => line.Split(';')).All(field =>
 		{
-			int x = 5 + int.Parse(field[0]), y = 3 + int.Parse(field[1]), z = 5 + int.Parse(field[2]);
+			int x = cellXZ + int.Parse(field[0]), y = 3 + int.Parse(field[1]), z = cellXZ + int.Parse(field[2]);
 			int value = TerrainData.MakeBlockValue(int.Parse(field[3]), int.Parse(field[4]), int.Parse(field[5]));
 			return field[6] == "block" ? terrain.GetCellValue(x, y - 1, z) == value : pickables.Contains((value, int.Parse(field[6]), new Vector3(x, y, z)));
 		});
@@ -83,24 +85,26 @@ public class JobTests
 	}
 
 	[Theory]
-	[InlineData(2, 1.5f, 0)]
-	[InlineData(3, 1.5f, 3)]
-	[InlineData(2, 4.5f, 2)]
-	public void CreatureNearThePlayerDigsACellOnceItsBudgetPaysForIt(int contents, float playerX, int contentsAfter)
+	[InlineData(2, 1.5f, 0, 0.5f, -1)]
+	[InlineData(3, 1.5f, 3, 0.5f, -1)]
+	[InlineData(2, 4.5f, 2, 0.5f, -1)]
+	[InlineData(2, 1.5f, 0, -0.5f, -2)]
+	public void CreatureNearThePlayerDigsACellOnceItsBudgetPaysForIt(int contents, float playerX, int contentsAfter, float creatureX, int cellX)
 	{
 		Project project = World.Create();
 		TerrainData terrain = project.FindSubsystem<SubsystemTerrain>(true).TerrainData;
-		terrain.SetCellValue(-1, 2, -1, contents);
+		terrain.SetCellValue(cellX, 2, -1, contents);
 		project.FindSubsystem<SubsystemPlayer>(true).ComponentPlayer.ComponentBody.Position = new Vector3(playerX, 3f, 0.5f);
+		project.Entities.Last().FindComponent<ComponentBody>(true).Position = new Vector3(creatureX, 3f, 0.5f);
 		// The first budget point comes on the 22nd pass, and a pass runs every 11th frame.
 		for (int frame = 1; frame < 242; frame++)
 		{
 			GameManager.Update(0.016f);
 		}
-		Assert.Equal(contents, terrain.GetCellContents(-1, 2, -1));
+		Assert.Equal(contents, terrain.GetCellContents(cellX, 2, -1));
 		GameManager.Update(0.016f);
-		Assert.Equal(contentsAfter, terrain.GetCellContents(-1, 2, -1));
-		Assert.Equal(2, terrain.GetCellContents(0, 2, -1));
+		Assert.Equal(contentsAfter, terrain.GetCellContents(cellX, 2, -1));
+		Assert.Equal(2, terrain.GetCellContents(cellX + 1, 2, -1));
 	}
 
 	[Theory]
