@@ -40,33 +40,33 @@ namespace EconomyAPI
 
 		public void Update(float dt)
 		{
-			// Throttles work to one pass in every 11 updates, since time counts from 0 to 10.
-			if (this.time < 10)
+			// Throttles work to one pass in every 11 updates, as the counter runs from 0 to 10.
+			if (this.updateCounter < 10)
 			{
-				this.time++;
+				this.updateCounter++;
 			}
 			else
 			{
-				this.time = 0;
+				this.updateCounter = 0;
 				if (this.componentPlayer == null)
 				{
 					return;
 				}
 				// About every 22 passes the dig budget gains one point, up to a cap of 50.
-				if (this.number <= 20)
+				if (this.refillCounter <= 20)
 				{
-					this.number++;
+					this.refillCounter++;
 				}
 				else
 				{
-					this.number = 0;
-					if (this.numbers < 50)
+					this.refillCounter = 0;
+					if (this.digBudget < 50)
 					{
-						this.numbers++;
+						this.digBudget++;
 					}
 				}
 				// Nothing is dug until at least one budget point has built up.
-				if (this.numbers < 1)
+				if (this.digBudget < 1)
 				{
 					return;
 				}
@@ -96,10 +96,10 @@ namespace EconomyAPI
 						{
 							for (sbyte dz = -1; dz <= 1; dz += 1)
 							{
-								int cell_value = this.subsystemTerrain.TerrainData.GetCellContents((int)MathF.Floor(creaturePosition.X) + dx, (int)creaturePosition.Y + (int)i, (int)MathF.Floor(creaturePosition.Z) + (int)dz);
+								int cellContents = this.subsystemTerrain.TerrainData.GetCellContents((int)MathF.Floor(creaturePosition.X) + dx, (int)creaturePosition.Y + i, (int)MathF.Floor(creaturePosition.Z) + dz);
 								// Only the listed block contents can be dug; any other cell is
 								// skipped.
-								switch (cell_value)
+								switch (cellContents)
 								{
 								case 2:
 								case 3:
@@ -147,11 +147,11 @@ namespace EconomyAPI
 								}
 								// A block is removed only when its dig resilience fits in the
 								// budget, and the resilience is then deducted.
-								int resilience = (int)BlocksManager.Blocks[cell_value].DigResilience;
-								if (resilience <= this.numbers)
+								int resilience = (int)BlocksManager.Blocks[cellContents].DigResilience;
+								if (resilience <= this.digBudget)
 								{
-									this.numbers -= resilience;
-									this.subsystemTerrain.DestroyCell(1, (int)MathF.Floor(creaturePosition.X) + (int)dx, (int)creaturePosition.Y + (int)i, (int)MathF.Floor(creaturePosition.Z) + (int)dz, 0, true, false);
+									this.digBudget -= resilience;
+									this.subsystemTerrain.DestroyCell(1, (int)MathF.Floor(creaturePosition.X) + dx, (int)creaturePosition.Y + i, (int)MathF.Floor(creaturePosition.Z) + dz, 0, true, false);
 								}
 								// The pass ends at the first diggable cell, even if it was too
 								// tough to break, so at most one block goes per pass.
@@ -169,12 +169,12 @@ namespace EconomyAPI
 
 		private ComponentPlayer componentPlayer;
 
-		private byte number;
+		private byte refillCounter;
 
-		private int numbers;
+		private int digBudget;
 
 		private StateMachine stateMachine = new StateMachine();
 
-		private byte time;
+		private byte updateCounter;
 	}
 }
