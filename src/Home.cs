@@ -7,7 +7,7 @@ namespace EconomyAPI
 	public class Home : FlatBlock
 	{
 		/// <summary>
-		/// HouseBlockBehavior handles this same index, 940; change both together.
+		/// Block index of the Home item; HouseBlockBehavior handles this index.
 		/// </summary>
 		public const int Index = 940;
 

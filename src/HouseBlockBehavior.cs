@@ -18,8 +18,7 @@ namespace EconomyAPI
 		{
 			get
 			{
-				// Must match Home.Index.
-				return new int[] { 940 };
+				return new int[] { Home.Index };
 			}
 		}
 		
@@ -27,7 +26,7 @@ namespace EconomyAPI
 
 		public override bool OnUse(Vector3 start, Vector3 direction, ComponentMiner componentMiner)
 		{
-			if (TerrainData.ExtractContents(componentMiner.ActiveBlockValue) == 940)
+			if (TerrainData.ExtractContents(componentMiner.ActiveBlockValue) == Home.Index)
 			{
 				TerrainRaycastResult? terrainRaycastResult = componentMiner.PickTerrainForDigging(start, direction);
 				if (terrainRaycastResult != null)
@@ -43,21 +42,20 @@ namespace EconomyAPI
 						// pickables. Lines are split on '\r' only.
 						foreach (string line in houseData.Split(new char[] {'\r'}, StringSplitOptions.RemoveEmptyEntries))
 						{
-							string[] block_msg = line.Split(new char[]{';'}, StringSplitOptions.RemoveEmptyEntries);
-							if (block_msg[6]=="block")
+							string[] fields = line.Split(new char[]{';'}, StringSplitOptions.RemoveEmptyEntries);
+							if (fields[6]=="block")
 							{
 								// Blocks are placed one layer lower than their Y offset so the
 								// house sits on the aimed surface.
-								this.SubsystemTerrain.ChangeCell((int)MathF.Floor(target.X) + int.Parse(block_msg[0]), (int)target.Y + int.Parse(block_msg[1])-1, (int)MathF.Floor(target.Z) + int.Parse(block_msg[2]), TerrainData.MakeBlockValue(int.Parse(block_msg[3]), int.Parse(block_msg[4]), int.Parse(block_msg[5])), true);
+								this.SubsystemTerrain.ChangeCell((int)MathF.Floor(target.X) + int.Parse(fields[0]), (int)target.Y + int.Parse(fields[1])-1, (int)MathF.Floor(target.Z) + int.Parse(fields[2]), TerrainData.MakeBlockValue(int.Parse(fields[3]), int.Parse(fields[4]), int.Parse(fields[5])), true);
 							}
 							else
 							{
 								SubsystemPickables subsystemPickables = GameManager.Project.FindSubsystem<SubsystemPickables>(true);
-								Vector3 position = new Vector3((int)MathF.Floor(target.X) + int.Parse(block_msg[0]), (int)target.Y + int.Parse(block_msg[1]), (int)MathF.Floor(target.Z) + int.Parse(block_msg[2]));
-								Vector3? velocity = new Vector3?(Vector3.Zero);
+								Vector3 position = new Vector3((int)MathF.Floor(target.X) + int.Parse(fields[0]), (int)target.Y + int.Parse(fields[1]), (int)MathF.Floor(target.Z) + int.Parse(fields[2]));
 								// Entries other than "block" become pickables with no velocity,
 								// and their count is read from field 6.
-								subsystemPickables.AddPickable(TerrainData.MakeBlockValue(int.Parse(block_msg[3]), int.Parse(block_msg[4]), int.Parse(block_msg[5])), int.Parse(block_msg[6]), position, velocity, null);
+								subsystemPickables.AddPickable(TerrainData.MakeBlockValue(int.Parse(fields[3]), int.Parse(fields[4]), int.Parse(fields[5])), int.Parse(fields[6]), position, Vector3.Zero, null);
 							}
 						}
 					}
@@ -66,17 +64,16 @@ namespace EconomyAPI
 						string houseData = ContentManager.Get<string>("Home/house2");
 						foreach (string line in houseData.Split(new char[] {'\r'}, StringSplitOptions.RemoveEmptyEntries))
 						{
-							string[] block_msg = line.Split(new char[]{';'}, StringSplitOptions.RemoveEmptyEntries);
-							if (block_msg[6]=="block")
+							string[] fields = line.Split(new char[]{';'}, StringSplitOptions.RemoveEmptyEntries);
+							if (fields[6]=="block")
 							{
-								this.SubsystemTerrain.ChangeCell((int)MathF.Floor(target.X) + int.Parse(block_msg[0]), (int)target.Y + int.Parse(block_msg[1])-1, (int)MathF.Floor(target.Z) + int.Parse(block_msg[2]), TerrainData.MakeBlockValue(int.Parse(block_msg[3]), int.Parse(block_msg[4]), int.Parse(block_msg[5])), true);
+								this.SubsystemTerrain.ChangeCell((int)MathF.Floor(target.X) + int.Parse(fields[0]), (int)target.Y + int.Parse(fields[1])-1, (int)MathF.Floor(target.Z) + int.Parse(fields[2]), TerrainData.MakeBlockValue(int.Parse(fields[3]), int.Parse(fields[4]), int.Parse(fields[5])), true);
 							}
 							else
 							{
 								SubsystemPickables subsystemPickables = GameManager.Project.FindSubsystem<SubsystemPickables>(true);
-								Vector3 position = new Vector3((int)MathF.Floor(target.X) + int.Parse(block_msg[0]), (int)target.Y + int.Parse(block_msg[1]), (int)MathF.Floor(target.Z) + int.Parse(block_msg[2]));
-								Vector3? velocity = new Vector3?(Vector3.Zero);
-								subsystemPickables.AddPickable(TerrainData.MakeBlockValue(int.Parse(block_msg[3]), int.Parse(block_msg[4]), int.Parse(block_msg[5])), int.Parse(block_msg[6]), position, velocity, null);
+								Vector3 position = new Vector3((int)MathF.Floor(target.X) + int.Parse(fields[0]), (int)target.Y + int.Parse(fields[1]), (int)MathF.Floor(target.Z) + int.Parse(fields[2]));
+								subsystemPickables.AddPickable(TerrainData.MakeBlockValue(int.Parse(fields[3]), int.Parse(fields[4]), int.Parse(fields[5])), int.Parse(fields[6]), position, Vector3.Zero, null);
 							}
 						}
 					}
