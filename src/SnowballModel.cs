@@ -8,13 +8,13 @@ namespace EconomyAPI
 {
     public abstract class SnowballModel : Block
     {
-        private int m_handleTextureSlot;
+        private int m_textureSlot;
 
         private BlockMesh m_standaloneBlockMesh = new BlockMesh();
 
-        protected SnowballModel(int handleTextureSlot)
+        protected SnowballModel(int textureSlot)
         {
-            m_handleTextureSlot = handleTextureSlot;
+            m_textureSlot = textureSlot;
         }
 
         public override void Initialize()
@@ -23,7 +23,7 @@ namespace EconomyAPI
             var boneToRootTransform = BlockMesh.GetBoneAbsoluteTransform(model.FindMesh("Snowball").ParentBone);
             BlockMesh blockMesh = new BlockMesh();
             blockMesh.AppendModelMeshPart(model.FindMesh("Snowball").MeshParts[0], boneToRootTransform * Matrix.CreateTranslation(0f, 0f, 0f));
-            blockMesh.TransformTextureCoordinates(Matrix.CreateTranslation((float)(m_handleTextureSlot % 16) / 16f, (float)(m_handleTextureSlot / 16) / 16f, 0f));
+            blockMesh.TransformTextureCoordinates(Matrix.CreateTranslation((m_textureSlot % 16) / 16f, (m_textureSlot / 16) / 16f, 0f));
             m_standaloneBlockMesh.AppendBlockMesh(blockMesh);
             base.Initialize();
         }
@@ -40,13 +40,13 @@ namespace EconomyAPI
 
     public abstract class DiamondModel : Block
     {
-        private int m_handleTextureSlot;
+        private int m_textureSlot;
 
         private BlockMesh m_standaloneBlockMesh = new BlockMesh();
 
-        protected DiamondModel(int handleTextureSlot)
+        protected DiamondModel(int textureSlot)
         {
-            m_handleTextureSlot = handleTextureSlot;
+            m_textureSlot = textureSlot;
         }
 
         public override void Initialize()
@@ -55,7 +55,7 @@ namespace EconomyAPI
             var boneToRootTransform = BlockMesh.GetBoneAbsoluteTransform(model.FindMesh("Diamond").ParentBone);
             BlockMesh blockMesh = new BlockMesh();
             blockMesh.AppendModelMeshPart(model.FindMesh("Diamond").MeshParts[0], boneToRootTransform * Matrix.CreateTranslation(0f, 0f, 0f));
-            blockMesh.TransformTextureCoordinates(Matrix.CreateTranslation((float)(m_handleTextureSlot % 16) / 16f, (float)(m_handleTextureSlot / 16) / 16f, 0f));
+            blockMesh.TransformTextureCoordinates(Matrix.CreateTranslation((m_textureSlot % 16) / 16f, (m_textureSlot / 16) / 16f, 0f));
             m_standaloneBlockMesh.AppendBlockMesh(blockMesh);
             base.Initialize();
         }
