@@ -25,24 +25,24 @@ namespace EconomyAPI
 		{
 			// Returning true after the strike tells the engine the projectile was handled on this
 			// hit.
-			subsystemsky.MakeLightningStrike(worldItem.Position);
+			m_subsystemSky.MakeLightningStrike(worldItem.Position);
 			return true;
 		}
 
 		private SubsystemGameInfo m_subsystemGameInfo;
 		private Game.Random m_random = new Game.Random();
 		private SubsystemEntityFactory m_subsystemEntityFactory;
-		private Game.SubsystemSky subsystemsky;
+		private Game.SubsystemSky m_subsystemSky;
 		private Game.SubsystemGui m_subsystemGui;
-		private Game.SubsystemPlayer player;
+		private Game.SubsystemPlayer m_subsystemPlayer;
 
 		protected override void Load(ValuesDictionary valuesDictionary)
 		{
 			base.Load(valuesDictionary);
 			this.m_subsystemGameInfo = base.Project.FindSubsystem<SubsystemGameInfo>(true);
-			this.player = base.Project.FindSubsystem<SubsystemPlayer>(true);
+			this.m_subsystemPlayer = base.Project.FindSubsystem<SubsystemPlayer>(true);
 			this.m_subsystemEntityFactory = base.Project.FindSubsystem<SubsystemEntityFactory>(true);
-			this.subsystemsky = base.Project.FindSubsystem<Game.SubsystemSky>(true);
+			this.m_subsystemSky = base.Project.FindSubsystem<Game.SubsystemSky>(true);
 			this.m_subsystemGui = base.Project.FindSubsystem<Game.SubsystemGui>(true);
 		}
 	}
