@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public BlueCrystalAxe() : base(63, 219)
 		{
-			;
 		}
 	}
 }

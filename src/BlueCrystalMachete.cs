@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public BlueCrystalMachete() : base(63, 219)
 		{
-			;
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public BlueCrystalPickaxe() : base(63, 219)
 		{
-			;
 		}
 	}
 }

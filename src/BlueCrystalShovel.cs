@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public BlueCrystalShovel() : base(63, 219)
 		{
-			;
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public BlueCrystalSpear() : base(63, 219)
 		{
-			;
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public CyanCrystalAxe() : base(63, 220)
 		{
-			;
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public CyanCrystalMachete() : base(63, 220)
 		{
-			;
 		}
 	}
 }

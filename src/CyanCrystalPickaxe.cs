@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public CyanCrystalPickaxe() : base(63, 220)
 		{
-			;
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public CyanCrystalShovel() : base(63, 220)
 		{
-			;
 		}
 	}
 }

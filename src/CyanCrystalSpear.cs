@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public CyanCrystalSpear() : base(63, 220)
 		{
-			;
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public RedCrystalAxe() : base(63, 222)
 		{
-			;
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public RedCrystalMachete() : base(63, 222)
 		{
-			;
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public RedCrystalPickaxe() : base(63, 222)
 		{
-			;
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public RedCrystalShovel() : base(63, 222)
 		{
-			;
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public RedCrystalSpear() : base(63, 222)
 		{
-			;
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public YellowGreenCrystalAxe() : base(63, 221)
 		{
-			;
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public YellowGreenCrystalMachete() : base(63, 221)
 		{
-			;
 		}
 	}
 }

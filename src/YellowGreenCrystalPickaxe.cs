@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public YellowGreenCrystalPickaxe() : base(63, 221)
 		{
-			;
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public YellowGreenCrystalShovel() : base(63, 221)
 		{
-			;
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace EconomyAPI
 
 		public YellowGreenCrystalSpear() : base(63, 221)
 		{
-			;
 		}
 	}
 }
