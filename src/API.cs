@@ -18,12 +18,12 @@ namespace EconomyAPI
             myTypes.AddRange(typeof(API).Assembly.DefinedTypes);
             return myTypes;
         }
-        public static IEnumerable<ValuesDictionary> addMySubsystem(IEnumerable<ValuesDictionary> d)
+        public static IEnumerable<ValuesDictionary> addMySubsystem(IEnumerable<ValuesDictionary> templates)
         {
-            List<ValuesDictionary> myd = new List<ValuesDictionary>(d);
-            myd.Add(new ValuesDictionary { { "Class", typeof(HouseBlockBehavior).FullName } });
-            myd.Add(new ValuesDictionary { { "Class", typeof(SubsystemLightningBlockBehavior).FullName } });
-            return myd;
+            List<ValuesDictionary> myTemplates = new List<ValuesDictionary>(templates);
+            myTemplates.Add(new ValuesDictionary { { "Class", typeof(HouseBlockBehavior).FullName } });
+            myTemplates.Add(new ValuesDictionary { { "Class", typeof(SubsystemLightningBlockBehavior).FullName } });
+            return myTemplates;
         }
     }
 }
